@@ -53,7 +53,7 @@ namespace gridRemoteFeatures.Controllers
             products.Add(new Product { ProductID = 19, ProductName = "ProductName 20", StartDate = "2016/12/13" });
             products.Add(new Product { ProductID = 20, ProductName = "ProductName 23", StartDate = "2016/12/14" });
             products.Add(new Product { ProductID = 21, ProductName = "ProductName 23", StartDate = "2016/12/13" });
-            products.Add(new Product { ProductID = 1, ProductName = "ProductName 23", StartDate = "2016/12/13" });
+            products.Add(new Product { ProductID = 22, ProductName = "ProductName 23", StartDate = "2016/12/13" });
             products.Add(new Product { ProductID = 23, ProductName = "ProductName 24", StartDate = "2016/12/15" });
             products.Add(new Product { ProductID = 24, ProductName = "ProductName 25", StartDate = "2016/12/15" });
             products.Add(new Product { ProductID = 25, ProductName = "ProductName 26", StartDate = "2016/12/15" });
