@@ -47,4 +47,12 @@ public class GridTests
         Assert.Equal("7", Get("filter(ProductID)=equals(07)").Ids);
         Assert.Equal("14", Get("filter(ProductName)=contains(13)&filter(ProductID)=equals(14)").Ids);
     }
+
+    [Fact]
+    public void PlainGetRendersThePageWithTheGrid()
+    {
+        string page = Client.GetStringAsync(Site).Result;
+        Assert.Contains("<script src=\"/stubs/igGrid.js\">", page);
+        Assert.Contains("dataSource: \"/\"", page);
+    }
 }
