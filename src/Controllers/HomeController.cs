@@ -63,7 +63,7 @@ namespace gridRemoteFeatures.Controllers
             products.Add(new Product { ProductID = 29, ProductName = "ProductName 30", StartDate = "2016/12/16" });
             products.Add(new Product { ProductID = 30, ProductName = "ProductName 31", StartDate = "2016/12/16" });
 
-            return products.AsEnumerable();
+            return products;
         }
     }
 }
